@@ -85,7 +85,7 @@ public class generateitems : MonoBehaviour
                 {
                     arrayindexer=0;
                     nextbackchecker=false;
-                    LoadMaterial("Learning Material");
+                    LoadMaterial("LearningMaterial");
                     status=mode.LearningMaterial;
                 }
             for(int i=arrayindexer;i<arrayindexer+4 && i<arrayoficons.Length ;i++)

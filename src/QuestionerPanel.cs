@@ -57,12 +57,38 @@ public class QuestionerPanel : MonoBehaviour {
         Debug.Log("this one" + i);
         // If no answer Toggle is found, this tag-lookup result stays as the condition.
         bool condition = GameObject.FindGameObjectWithTag("answer");
-          // A count above 39 means question 40 is being submitted, and that last answer is not
-          // scored.
+          // The question is removed before the OK button draws the next one, so it cannot
+          // repeat.
+          questions.RemoveAt(i);
+          Destroy(previousQuestion.gameObject);
+          answer = GameObject.FindGameObjectWithTag("answer");
+          if (answer != null && answer.GetComponent<Toggle>()!=null)
+          {
+              // The toggle tagged "answer" is the correct option: it being on means the player
+              // chose correctly.
+              condition = answer.GetComponent<Toggle>().isOn;
+          }
+          if (condition)
+          {
+              ensuranceText.GetComponent<Text>().text = "Correct Answer!";
+              // The score is also saved to PlayerPrefs, because the final screen reads it from
+              // there.
+              currentScore++;
+              PlayerPrefs.SetInt("Score", currentScore);
+              currentScoreText.GetComponent<Text>().text = currentScore.ToString();
+          }
+          else
+          {
+              ensuranceText.GetComponent<Text>().text = "Wrong Answer! The Correct ans is  " + answer.transform.GetChild(1).GetComponent<Text>().text;
+              // A wrong answer subtracts one, so the score can go below zero.
+              currentScore--;
+              PlayerPrefs.SetInt("Score", currentScore);
+              currentScoreText.GetComponent<Text>().text = currentScore.ToString();
+          }
+          // A count above 39 means question 40 was submitted and scored: the final screen shows
+          // instead of the feedback window.
           if (currentQuestionNumber > 39)
           {
-               questions.RemoveAt(i);
-              Destroy(previousQuestion.gameObject);
               finalscreenQuestioner.SetActive(true);
               // A score of 16 or more passes. Progress only moves from 1 to 2, so a higher
               // progress value is never lowered.
@@ -85,34 +111,6 @@ public class QuestionerPanel : MonoBehaviour {
           }
           else
           {
-              // The question is removed before the OK button draws the next one, so it cannot
-              // repeat.
-              questions.RemoveAt(i);
-              Destroy(previousQuestion.gameObject);
-              answer = GameObject.FindGameObjectWithTag("answer");
-              if (answer != null && answer.GetComponent<Toggle>()!=null)
-              {
-                  // The toggle tagged "answer" is the correct option: it being on means the player
-                  // chose correctly.
-                  condition = answer.GetComponent<Toggle>().isOn;
-              }
-              if (condition)
-              {
-                  ensuranceText.GetComponent<Text>().text = "Correct Answer!";
-                  // The score is also saved to PlayerPrefs, because the final screen reads it from
-                  // there.
-                  currentScore++;
-                  PlayerPrefs.SetInt("Score", currentScore);
-                  currentScoreText.GetComponent<Text>().text = currentScore.ToString();
-              }
-              else
-              {
-                  ensuranceText.GetComponent<Text>().text = "Wrong Answer! The Correct ans is  " + answer.transform.GetChild(1).GetComponent<Text>().text;
-                  // A wrong answer subtracts one, so the score can go below zero.
-                  currentScore--;
-                  PlayerPrefs.SetInt("Score", currentScore);
-                  currentScoreText.GetComponent<Text>().text = currentScore.ToString();
-              }
               esuranceWindow.SetActive(true);
           }
     }
@@ -141,8 +139,8 @@ public class QuestionerPanel : MonoBehaviour {
               questions.RemoveAt(i);
               Destroy(previousQuestion.gameObject);
               finalscreenQuestioner.SetActive(true);
-              // On this path, a score of 3 or more counts as a pass.
-              if (currentScore > 2)
+              // The same pass mark as OnClickedNextButton: 16 or more.
+              if (currentScore > 15)
               {
                   if (PlayerPrefs.GetInt("Progress") == 1)
                   {
