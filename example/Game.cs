@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -42,6 +43,11 @@ public class Game
     {
         string argument = arguments.FirstOrDefault();
         string wrong = null;
+        CarControlScript car = Find<CarControlScript>();
+        if (car == null && new[] { "drag", "release", "rpm", "hit" }.Contains(name))
+        {
+            return "no car in this scene";
+        }
         switch (name)
         {
             case "scene":
@@ -53,8 +59,30 @@ public class Game
             case "pick":
                 Pick(int.Parse(argument));
                 break;
+            case "drag":
+                car.steering.GetComponent<SteeringScript>().OnDrag(new PointerEventData { delta = new Vector2(Number(argument), 0) });
+                break;
+            case "release":
+                car.steering.GetComponent<SteeringScript>().OnPointerUp(new PointerEventData());
+                break;
+            case "rpm":
+                // The physics engine's part: every wheel turns at that rate, and the body moves to match.
+                foreach (WheelCollider wheel in new[] { car.wheelFL, car.wheelFR, car.wheelRL, car.wheelRR })
+                {
+                    wheel.rpm = Number(argument);
+                }
+                car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, car.wheelRL.radius * 2 * Mathf.PI * Number(argument) / 60);
+                break;
+            case "hit":
+                GameObject hit = GameObject.FindGameObjectWithTag(argument ?? "");
+                if (!hit)
+                {
+                    return "unknown tag: " + argument;
+                }
+                car.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = hit });
+                break;
             case "wait":
-                PlayerLoop.Run(float.Parse(argument, CultureInfo.InvariantCulture));
+                PlayerLoop.Run(Number(argument));
                 return null;
             default:
                 return "unknown command: " + name;
@@ -74,6 +102,7 @@ public class Game
             "LearningMaterial" => LearningMaterial,
             "LearningItems" => LearningItems,
             "Questioner" => Questioner,
+            "Level" => Level,
             _ => null,
         };
         if (build == null)
@@ -116,6 +145,21 @@ public class Game
         {
             shown.GetChild(k).GetComponent<Toggle>().isOn = k == n;
         }
+    }
+
+    static float Number(string text)
+    {
+        return float.Parse(text, CultureInfo.InvariantCulture);
+    }
+
+    static string Show(float value)
+    {
+        return (value + 0f).ToString("0.##", CultureInfo.InvariantCulture);
+    }
+
+    static T Find<T>() where T : Component
+    {
+        return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
     }
 
     static GameObject Make(string name, GameObject parent = null, string tag = "Untagged")
@@ -246,5 +290,55 @@ public class Game
             lines.Add("Progress: " + PlayerPrefs.GetInt("Progress"));
             return string.Join("\n", lines);
         };
+    }
+
+    static Func<string> Level()
+    {
+        GameObject body = Make("Car");
+        body.AddComponent<Rigidbody>();
+        AudioSource engine = body.AddComponent<AudioSource>();
+        GameObject[] cameras = { Make("Camera1", body), Hidden("Camera2", body) };
+        CarControlScript car = body.AddComponent<CarControlScript>();
+        WheelCollider[] wheels = new WheelCollider[4];
+        Transform[] meshes = new Transform[4];
+        string[] places = { "FL", "FR", "RL", "RR" };
+        for (int i = 0; i < 4; i++)
+        {
+            wheels[i] = Make<WheelCollider>("Wheel" + places[i]);
+            wheels[i].radius = 0.35f;
+            wheels[i].suspensionDistance = 0.2f;
+            wheels[i].transform.position = new Vector3(i % 2 * 1.6f, 0.5f, i / 2 * -2.5f);
+            meshes[i] = Make("WheelMesh" + places[i]).transform;
+        }
+        car.wheelFL = wheels[0];
+        car.wheelFR = wheels[1];
+        car.wheelRL = wheels[2];
+        car.wheelRR = wheels[3];
+        car.wheelFLTrans = meshes[0];
+        car.wheelFRTrans = meshes[1];
+        car.wheelRLTrans = meshes[2];
+        car.wheelRRTrans = meshes[3];
+        GameObject[] panels = { car.carControlPanel = Make("CarControlPanel"), car.GameOverPanel = Hidden("GameOverPanel"), car.levelCompletePanel = Hidden("LevelCompletePanel") };
+        car.steering = Make<SteeringScript>("SteeringWheel", car.carControlPanel).gameObject;
+        car.LightMaterials = new[] { new Material("Normal"), new Material("Brake"), new Material("Reverse") };
+        car.BackLights = new[] { Make<Renderer>("BackLightL").gameObject, Make<Renderer>("BackLightR").gameObject };
+        car.gearRatio = new[] { 20, 40, 60 };
+        car.leveltime = 65;
+        car.leveltimeText = Label("LevelTime", null, "");
+        car.maxBrakeTorque = 3000;
+        car.deaccelerationSpeed = 200;
+        Make<CycleThroughCameras>("CameraSwitch").cameras = cameras;
+        Make<Destroyaftertime>("Smoke").timetoDestroy = 3;
+        Make("Hurdle", null, "Hurdle");
+        Make("Finish", null, "Finish");
+        GameObject smoke = GameObject.Find("Smoke");
+        return () => string.Join("\n",
+            "Time " + car.leveltimeText.text + ", speed " + car.currentSpeed + " km/h",
+            "Rear wheels: motor " + car.wheelRL.motorTorque + ", brake " + car.wheelRL.brakeTorque,
+            "Front steer " + Show(car.wheelFL.steerAngle) + ", " + Show(car.wheelFR.steerAngle),
+            "Wheel mesh FL: height " + Show(meshes[0].position.y) + ", angles " + Show(meshes[0].localEulerAngles.x) + " " + Show(meshes[0].localEulerAngles.y) + " " + Show(meshes[0].localEulerAngles.z),
+            "Back lights " + car.BackLights[0].GetComponent<Renderer>().material?.name + ", engine pitch " + Show(engine.pitch),
+            "Panels on: " + string.Join(", ", panels.Where(panel => panel.activeSelf).Select(panel => panel.name)),
+            "Camera " + (cameras.FirstOrDefault(camera => camera.activeSelf)?.name ?? "none") + ", smoke " + (smoke ? "there" : "gone"));
     }
 }

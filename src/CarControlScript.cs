@@ -242,12 +242,11 @@ public class CarControlScript : MonoBehaviour
         int n = 0;
         for (int i = 0; i < gearRatio.Length; i++)
         {
+            n = i;
             if (gearRatio[i] > currentSpeed)
             {
                 break;
             }
-            else
-                n = i;
         }
 
         float l = 0;
@@ -260,8 +259,8 @@ public class CarControlScript : MonoBehaviour
             h = gearRatio[n];
         }
 
-        // n is the last index not above the signed speed, or 0; pitch is 1 plus the fraction
-        // through that band: 20, 40, 60 at 30 km/h give 1.5.
+        // n is the first index above the signed speed, or the last; pitch is 1 plus the fraction
+        // through the band from the ratio before it (or 0) to it: 20, 40, 60 at 30 km/h give 1.5.
         float enginepitch = ((Mathf.Abs(currentSpeed) - l) / (h - l)) + 1;
         audio.pitch=enginepitch;
     }
