@@ -67,11 +67,12 @@ public class Game
                 break;
             case "rpm":
                 // The physics engine's part: every wheel turns at that rate, and the body moves to match.
+                float rpm = Number(argument);
                 foreach (WheelCollider wheel in new[] { car.wheelFL, car.wheelFR, car.wheelRL, car.wheelRR })
                 {
-                    wheel.rpm = Number(argument);
+                    wheel.rpm = rpm;
                 }
-                car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, car.wheelRL.radius * 2 * Mathf.PI * Number(argument) / 60);
+                car.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, car.wheelRL.radius * 2 * Mathf.PI * rpm / 60);
                 break;
             case "hit":
                 GameObject hit = GameObject.FindGameObjectWithTag(argument ?? "");
@@ -328,10 +329,10 @@ public class Game
         car.maxBrakeTorque = 3000;
         car.deaccelerationSpeed = 200;
         Make<CycleThroughCameras>("CameraSwitch").cameras = cameras;
-        Make<Destroyaftertime>("Smoke").timetoDestroy = 3;
+        Destroyaftertime smoke = Make<Destroyaftertime>("Smoke");
+        smoke.timetoDestroy = 3;
         Make("Hurdle", null, "Hurdle");
         Make("Finish", null, "Finish");
-        GameObject smoke = GameObject.Find("Smoke");
         return () => string.Join("\n",
             "Time " + car.leveltimeText.text + ", speed " + car.currentSpeed + " km/h",
             "Rear wheels: motor " + car.wheelRL.motorTorque + ", brake " + car.wheelRL.brakeTorque,
