@@ -243,7 +243,7 @@ public class CarControlScript : MonoBehaviour
         for (int i = 0; i < gearRatio.Length; i++)
         {
             n = i;
-            if (gearRatio[i] > currentSpeed)
+            if (gearRatio[i] > Mathf.Abs(currentSpeed))
             {
                 break;
             }
@@ -259,7 +259,7 @@ public class CarControlScript : MonoBehaviour
             h = gearRatio[n];
         }
 
-        // n is the first index above the signed speed, or the last; pitch is 1 plus the fraction
+        // n is the first index above the speed, forward or reverse, or the last; pitch is 1 plus the fraction
         // through the band from the ratio before it (or 0) to it: 20, 40, 60 at 30 km/h give 1.5.
         float enginepitch = ((Mathf.Abs(currentSpeed) - l) / (h - l)) + 1;
         audio.pitch=enginepitch;
@@ -350,7 +350,7 @@ public class CarControlScript : MonoBehaviour
 
         if (Physics.Raycast(wheelRR.transform.position, -wheelRR.transform.up, out hit, wheelRR.radius + wheelRR.suspensionDistance))
         {
-             position = hit.point + ((wheelFL.transform.up) * wheelRR.radius);
+             position = hit.point + ((wheelRR.transform.up) * wheelRR.radius);
             
         }
         else

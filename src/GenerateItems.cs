@@ -47,6 +47,8 @@ public class generateitems : MonoBehaviour
     
         status=mode.TrafficSign;
         arrayoficons=Resources.LoadAll<Sprite>(modename);
+        arrayindexer=0;
+        nextbackchecker=false;
         updatenextbuttons();
         Debug.Log(arrayoficons[0].name);
     }
@@ -87,6 +89,7 @@ public class generateitems : MonoBehaviour
                     nextbackchecker=false;
                     LoadMaterial("LearningMaterial");
                     status=mode.LearningMaterial;
+                    return;
                 }
             for(int i=arrayindexer;i<arrayindexer+4 && i<arrayoficons.Length ;i++)
             {

@@ -48,6 +48,7 @@ public class LevelTests
         string thirty = game.Execute("rpm 227");
         Assert.Contains("speed 30 km/h", thirty);
         Assert.Contains("engine pitch 1.5", thirty);
+        Assert.Contains("engine pitch 1.5", game.Execute("rpm -227"));
         Assert.Contains("Wheel mesh FL: height 0.35", thirty);
     }
 

@@ -44,6 +44,9 @@ public class SceneTests
         Assert.StartsWith("Button1: BumpAhead", game.Execute("call generateitems.updatepreviousbuttons"));
         Assert.Equal(Pictures("Button", "TrafficLights", "TrafficRules", "TrafficSign", "TricksofDriving"), game.Execute("call generateitems.updatepreviousbuttons"));
         Assert.StartsWith("Button1: Amber", game.Execute("call generateitems.changescenes Slot1"));
+        game.Execute("call generateitems.updatepreviousbuttons");
+        game.Execute("call generateitems.updatenextbuttons");
+        Assert.StartsWith("Button1: Amber", game.Execute("call generateitems.changescenes Slot1"));
     }
 
     /// <summary>Ticks the shown question's right option, or the one after it, and submits it.</summary>
