@@ -49,7 +49,7 @@ namespace GoogleMobileAds.iOS
                         foreach (System.Collections.Generic.KeyValuePair<string, string> extra in request.Extras)
                         {
                                 Externs.GADUSetExtra(
-                                        buildRequestID, (string)extra.Key, (string)extra.Value);
+                                        buildRequestID, extra.Key, extra.Value);
                         }
             
                         return buildRequestID;
