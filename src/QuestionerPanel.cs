@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class QuestionerPanel : MonoBehaviour {
     public GameObject questionContainer;
     public List<GameObject> questions = new List<GameObject>();
-    private int i;
+    private int questionIndex;
     GameObject previousQuestion;
     public GameObject esuranceWindow;
     GameObject answer;
@@ -35,10 +35,10 @@ public class QuestionerPanel : MonoBehaviour {
         currentScore = 0;
         PlayerPrefs.SetInt("Score", currentScore);
         currentScoreText.GetComponent<Text>().text = currentScore.ToString();
-        // Random.Range with int arguments excludes the maximum, so i is always a valid index while
+        // Random.Range with int arguments excludes the maximum, so questionIndex is always valid while
         // the list is not empty.
-        i = UnityEngine.Random.Range(0,questions.Count);
-        GameObject currentQuestion=Instantiate(questions[i].gameObject);
+        questionIndex = UnityEngine.Random.Range(0,questions.Count);
+        GameObject currentQuestion=Instantiate(questions[questionIndex].gameObject);
         currentQuestion.transform.SetParent(questionContainer.transform,false);
         previousQuestion = currentQuestion;
         currentQuestionNumber++;
@@ -54,12 +54,12 @@ public class QuestionerPanel : MonoBehaviour {
     /// </summary>
     public void OnClickedNextButton()
     {
-        Debug.Log("this one" + i);
+        Debug.Log("this one" + questionIndex);
         // If no answer Toggle is found, this tag-lookup result stays as the condition.
         bool condition = GameObject.FindGameObjectWithTag("answer");
           // The question is removed before the OK button draws the next one, so it cannot
           // repeat.
-          questions.RemoveAt(i);
+          questions.RemoveAt(questionIndex);
           Destroy(previousQuestion.gameObject);
           answer = GameObject.FindGameObjectWithTag("answer");
           if (answer != null && answer.GetComponent<Toggle>()!=null)
@@ -120,8 +120,8 @@ public class QuestionerPanel : MonoBehaviour {
     public void OnClickedOKButton()
     {
         esuranceWindow.SetActive(false);    
-        i = UnityEngine.Random.Range(0, questions.Count);
-        GameObject currentQuestion = Instantiate(questions[i].gameObject);
+        questionIndex = UnityEngine.Random.Range(0, questions.Count);
+        GameObject currentQuestion = Instantiate(questions[questionIndex].gameObject);
         currentQuestion.transform.SetParent(questionContainer.transform,false);
         previousQuestion = currentQuestion;
         currentQuestionNumber++;
@@ -136,7 +136,7 @@ public class QuestionerPanel : MonoBehaviour {
     {
         if(currentQuestionNumber>39)
         {
-              questions.RemoveAt(i);
+              questions.RemoveAt(questionIndex);
               Destroy(previousQuestion.gameObject);
               finalscreenQuestioner.SetActive(true);
               // The same pass mark as OnClickedNextButton: 16 or more.
@@ -158,11 +158,11 @@ public class QuestionerPanel : MonoBehaviour {
         }
         else
         {
-             questions.RemoveAt(i);
+             questions.RemoveAt(questionIndex);
              Destroy(previousQuestion.gameObject);
-             i = UnityEngine.Random.Range(0, questions.Count);
-             Debug.Log(i);
-             GameObject currentQuestion = Instantiate(questions[i].gameObject);
+             questionIndex = UnityEngine.Random.Range(0, questions.Count);
+             Debug.Log(questionIndex);
+             GameObject currentQuestion = Instantiate(questions[questionIndex].gameObject);
              currentQuestion.transform.SetParent(questionContainer.transform, false);
              previousQuestion = currentQuestion;
              currentQuestionNumber++;
