@@ -53,8 +53,8 @@ public class LearningMaterialPanel : MonoBehaviour {
                     descriptionContainer.transform.gameObject.SetActive(true);
                     descriptionContainer.transform.parent.gameObject.SetActive(true);
                     Debug.Log(descriptionPages[i]);
-                    GameObject currentQuestion= Instantiate(descriptionPages[i].gameObject);
-                    currentQuestion.transform.SetParent(descriptionContainer.transform,false);
+                    GameObject descriptionPage= Instantiate(descriptionPages[i].gameObject);
+                    descriptionPage.transform.SetParent(descriptionContainer.transform,false);
                 }
             }
         }
