@@ -239,29 +239,29 @@ public class CarControlScript : MonoBehaviour
     {
 
 
-        int n = 0;
+        int gearIndex = 0;
         for (int i = 0; i < gearRatio.Length; i++)
         {
-            n = i;
+            gearIndex = i;
             if (gearRatio[i] > Mathf.Abs(currentSpeed))
             {
                 break;
             }
         }
 
-        float l = 0;
-        float h = 0;
-        if (n == 0)
-        { l = 0; h = gearRatio[n]; }
+        float bandLow = 0;
+        float bandHigh = 0;
+        if (gearIndex == 0)
+        { bandLow = 0; bandHigh = gearRatio[gearIndex]; }
         else
         {
-            l = (gearRatio[n - 1]);
-            h = gearRatio[n];
+            bandLow = (gearRatio[gearIndex - 1]);
+            bandHigh = gearRatio[gearIndex];
         }
 
-        // n is the first index above the speed, forward or reverse, or the last; pitch is 1 plus the fraction
+        // gearIndex is the first index above the speed, forward or reverse, or the last; pitch is 1 plus the fraction
         // through the band from the ratio before it (or 0) to it: 20, 40, 60 at 30 km/h give 1.5.
-        float enginepitch = ((Mathf.Abs(currentSpeed) - l) / (h - l)) + 1;
+        float enginepitch = ((Mathf.Abs(currentSpeed) - bandLow) / (bandHigh - bandLow)) + 1;
         audio.pitch=enginepitch;
     }
 
