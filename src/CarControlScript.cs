@@ -52,10 +52,10 @@ public class CarControlScript : MonoBehaviour
         GetComponent<Rigidbody>().centerOfMass = new Vector3(GetComponent<Rigidbody>().centerOfMass.x, -0.3f, GetComponent<Rigidbody>().centerOfMass.z);
     }
 
-    public void changeGear(bool gear)
+    public void changeGear(bool forward)
 
     {
-        gearforward=gear;
+        gearforward=forward;
     }
 
     public void accelerate()
@@ -187,17 +187,17 @@ public class CarControlScript : MonoBehaviour
         float steerAngel;
         // Lerp clamps t to 0..1: with defaults 10 and 1 and lowestSteerSpeed 50, 25 m/s gives 5.5
         // degrees, 50 or more gives 1.
-        float speedDiff = GetComponent<Rigidbody>().velocity.magnitude / lowestSteerSpeed;
-        steerAngel = Mathf.Lerp(lowSpeedSteerAngel, highSpeedStreerAngel, speedDiff);
+        float speedRatio = GetComponent<Rigidbody>().velocity.magnitude / lowestSteerSpeed;
+        steerAngel = Mathf.Lerp(lowSpeedSteerAngel, highSpeedStreerAngel, speedRatio);
         // Steering wheel angle over its maximum, negated; the maximum must be non-zero.
         wheelFL.steerAngle = steerAngel * (-steering.GetComponent<SteeringScript>().steeringWheelsteerAngle / steering.GetComponent<SteeringScript>().steeringWheelMaximumsteerAngle);
         wheelFR.steerAngle = steerAngel * (-steering.GetComponent<SteeringScript>().steeringWheelsteerAngle / steering.GetComponent<SteeringScript>().steeringWheelMaximumsteerAngle);
-        Vector3 rotation = wheelFLTrans.localEulerAngles;
-        rotation.y = wheelFL.steerAngle - wheelFLTrans.localEulerAngles.z;
-        wheelFLTrans.localEulerAngles = rotation;
-        Vector3 rotation1 = wheelFRTrans.localEulerAngles;
-        rotation1.y = wheelFR.steerAngle - wheelFRTrans.localEulerAngles.z;
-        wheelFRTrans.localEulerAngles = rotation1;
+        Vector3 rotationFL = wheelFLTrans.localEulerAngles;
+        rotationFL.y = wheelFL.steerAngle - wheelFLTrans.localEulerAngles.z;
+        wheelFLTrans.localEulerAngles = rotationFL;
+        Vector3 rotationFR = wheelFRTrans.localEulerAngles;
+        rotationFR.y = wheelFR.steerAngle - wheelFRTrans.localEulerAngles.z;
+        wheelFRTrans.localEulerAngles = rotationFR;
     }
     void BackLightControl()
 
