@@ -85,8 +85,6 @@ public class generateitems : MonoBehaviour
             }
                 if(arrayindexer<0)
                 {
-                    arrayindexer=0;
-                    nextbackchecker=false;
                     LoadMaterial("LearningMaterial");
                     status=mode.LearningMaterial;
                     return;
